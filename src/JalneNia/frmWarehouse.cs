@@ -248,8 +248,8 @@ namespace JalneNia
                     DataGridViewLinkColumn but = new DataGridViewLinkColumn();
                     but.Name = "but";
                     but.HeaderText = string.Empty;
-                    but.Text = "卖出";
                     _gridData.Columns.Insert(0, but);
+                    but.Text = "卖出";
                     but.Width = 50;
                 }
                 // Rows are recreated on rebind, so every link cell is given its label again;
@@ -487,7 +487,7 @@ namespace JalneNia
                         {
                             _tMsg.Text = string.Format("正在卖出{0}", _gridData["名称", e.RowIndex].Value.ToString());
                             if (Repertory(JalneNia.Properties.sys.uinY, Properties.sys.uID,
-                                        _gridData["cId", e.RowIndex].Value.ToString(),_gridData["卖出", e.RowIndex].Value.ToString()))
+                                        _gridData["cID", e.RowIndex].Value.ToString(),_gridData["卖出", e.RowIndex].Value.ToString()))
                             {
                                 MessageBox.Show("『" + _gridData["名称", e.RowIndex].Value.ToString() + "』卖出成功", "提示",
                                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
