@@ -2222,7 +2222,7 @@ public class lftemp
         }
     ],
     ""flowerPath"":""http://appimg.qq.com/happyfarm/flower""
-};";
+}";
 
 
 

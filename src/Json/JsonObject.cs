@@ -45,9 +45,9 @@ namespace Json
             get
             {
                 if (rawjson.Trim() == "") return false;
-                // StartsWith is checked on the untrimmed text, so leading whitespace makes an
-                // object read as a value.
-                if (rawjson.StartsWith("{")) return true;
+                // Leading whitespace is skipped, as the base helpers skip it, so pretty-printed
+                // items read as objects.
+                if (rawjson.TrimStart().StartsWith("{")) return true;
                 return false;
             }
         }
@@ -60,7 +60,7 @@ namespace Json
             get
             {
                 if (rawjson.Trim() == "") return false;
-                if (rawjson.StartsWith("[")) return true;
+                if (rawjson.TrimStart().StartsWith("[")) return true;
                 return false;
             }
         }
