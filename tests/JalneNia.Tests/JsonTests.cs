@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using Json;
+using Xunit;
+
+public class JsonTests
+{
+    [Fact]
+    public void ReadsModelsCollectionsValuesAndNestedItems()
+    {
+        JsonObject model = new JsonObject(@"{""a"":1,""t"":""12:30"",""list"":[{""x"":1},{""x"":2}],""inner"":{""b"":""c,d""}}");
+        Assert.True(model.isModel);
+        Assert.Equal(new List<string> { "a", "t", "list", "inner" }, model.GetKeys());
+        Assert.Equal("12:30", model.GetValue("t"));
+        Assert.Equal("1", model["a"]);
+        Assert.Null(model["missing"]);
+
+        JsonObject list = model.GetCollection("list");
+        Assert.True(list.isCollection);
+        Assert.Equal("2", list.GetCollection()[1].GetValue("x"));
+        Assert.Null(model.GetCollection("inner"));
+        Assert.Equal("c,d", model.GetJson("inner").GetValue("b"));
+        Assert.Null(model.GetJson("list"));
+
+        JsonObject value = new JsonObject(@"""a"":1");
+        Assert.True(value.isValue);
+        Assert.Equal("a", value.Key);
+        Assert.Equal("1", value.Value);
+        Assert.Empty(value.GetCollection());
+        Assert.True(new JsonObject(" \n {\"a\":1}").isModel);
+    }
+
+    [Fact]
+    public void AddTheIndexerAndRemoveRewriteTheText()
+    {
+        JsonObject json = new JsonObject();
+        json.Add("a", "1");
+        Assert.Equal(@"""a"":1", json.ToString());
+        json.Add("b", "2");
+        Assert.Equal(@"{""a"":1,""b"":2}", json.ToString());
+        json.Add("a", "5");
+        json.Add("c", "x,y");
+        Assert.Equal(@"{""a"":5,""b"":2,""c"":""x,y""}", json.ToString());
+
+        json["b"] = 7;
+        json["d"] = 8;
+        Assert.Equal(@"{""a"":5,""b"":7,""c"":""x,y"",""d"":8}", json.ToString());
+
+        json.Remove("b");
+        Assert.Equal(@"{""a"":5,""c"":""x,y"",""d"":8}", json.ToString());
+        json.Remove("d");
+        json.Remove("missing");
+        json.Remove(new JsonObject(@"""a"":5"));
+        Assert.Equal(@"{""c"":""x,y""}", json.ToString());
+    }
+
+    [Fact]
+    public void EachSampleReadsAsAReply()
+    {
+        JsonObject farm = new JsonObject(lftemp.farm());
+        Assert.Equal("http://appimg.qq.com/happyfarm/flower", farm.GetValue("flowerPath"));
+        Assert.Equal("草莓", farm.GetCollection("crop").GetCollection()[0].GetValue("cName"));
+        Assert.Equal("99", farm.GetCollection("allFlower").GetCollection()[13].GetCollection("need").GetCollection()[0].GetValue("amount"));
+        Assert.Equal("㊣Player", new JsonObject(lftemp.friend()).GetCollection()[0].GetValue("userName"));
+        Assert.Equal(18, new JsonObject(lftemp.output()).GetCollection("farmlandStatus").GetCollection().Count);
+        Assert.Equal("147995630", new JsonObject(lftemp.myinfo()).GetJson("user").GetValue("uId"));
+        Assert.Equal("2254", new JsonObject(lftemp.farms()).GetCollection("crops").GetCollection()[1].GetJson("asset_id").GetValue("m"));
+    }
+}
