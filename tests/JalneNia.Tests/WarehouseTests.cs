@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Xunit;
@@ -11,18 +12,27 @@ public class WarehouseTests
 ""seed"":[{""amount"":3,""cId"":1,""cName"":""草莓种子"",""price"":30,""level"":1,""isLock"":0}],
 ""material"":[{""amount"":7,""cId"":9001,""cName"":""水晶"",""price"":2,""level"":0,""isLock"":0}]}";
 
-    [Fact]
-    public void LoadShowsProduceAndTotalsAllCategories()
+    /// <summary>Runs a test on a window loaded from a fresh stand-in holding Warehouse.</summary>
+    static void Loaded(Action<Farm, Window> test)
     {
         using (Farm farm = new Farm(Warehouse))
         using (Window w = new Window(farm.Port))
         {
             w.WaitLoaded();
+            test(farm, w);
+        }
+    }
+
+    [Fact]
+    public void LoadShowsProduceAndTotalsAllCategories()
+    {
+        Loaded((farm, w) =>
+        {
             Assert.Equal(new[] { "草莓", "玫瑰", "白萝卜" }, w.Column("名称"));
             Assert.Equal(new[] { "False", "True", "False" }, w.Column("锁定"));
             Assert.Equal(new[] { "10", "4", "0" }, w.Column("卖出"));
             Assert.Equal("总数量：24 个      总金额：504 金币", w.Label);
-        }
+        });
     }
 
     [Fact]
@@ -39,10 +49,8 @@ public class WarehouseTests
     [Fact]
     public void SwitchShowsOneCategoryAndKeepsEdits()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             w.Set("卖出", 0, 6);
             w.Check("_radSeeds");
             Assert.Equal(new[] { "草莓种子" }, w.Column("名称"));
@@ -50,44 +58,38 @@ public class WarehouseTests
             Assert.Equal(new[] { "水晶" }, w.Column("名称"));
             w.Check("_radVegetables");
             Assert.Equal(new[] { "6", "4", "0" }, w.Column("卖出"));
-        }
+        });
     }
 
     [Fact]
     public void SelectAllTicksAndUnticksEveryRow()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             w.Ui(() => w.Get<CheckBox>("_chkWarehouse").Checked = true);
             Assert.Equal(new[] { "True", "True", "True" }, w.Column("选择"));
             w.Ui(() => w.Get<CheckBox>("_chkWarehouse").Checked = false);
             Assert.Equal(new[] { "False", "False", "False" }, w.Column("选择"));
-        }
+        });
     }
 
     [Fact]
     public void EditCutsTheSellQuantityAndUnticksLockedRows()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             w.Edit("卖出", 0, "99");
             Assert.Equal("10", w.Column("卖出")[0]);
             w.Edit("选择", 1, true);
             Assert.Equal("False", w.Column("选择")[1]);
-        }
+        });
     }
 
     [Fact]
     public void SellTickedRowsSellsTheUnlockedOnes()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             w.Set("选择", 0, true);
             w.Set("卖出", 0, 4);
             w.Set("选择", 1, true);
@@ -103,7 +105,7 @@ public class WarehouseTests
             Sell(w);
             Assert.Equal(new[] { "0" }, w.Column("数量"));
             Assert.Contains("{\"amount\":0,\"cId\":9001,", farm.Post("cgi_farm_get_usercrystal", "type=9"));
-        }
+        });
     }
 
     static void Sell(Window w)
@@ -116,10 +118,8 @@ public class WarehouseTests
     [Fact]
     public void SellOneRowLowersTheAmount()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             w.Set("卖出", 0, 3);
             var click = w.Link(0);
             Assert.Equal("真的要把『草莓』卖出吗?", w.Answer(DialogResult.Yes));
@@ -133,16 +133,14 @@ public class WarehouseTests
             w.End(click);
             Assert.Equal("7", w.Column("数量")[0]);
             Assert.Contains("{\"amount\":7,\"cId\":1,", farm.Post("cgi_farm_getusercrop", ""));
-        }
+        });
     }
 
     [Fact]
     public void SellOneRowRefusals()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             Assert.Equal("『玫瑰』锁定,不能卖!", Refused(w, 1));
             Assert.Equal("『白萝卜』库存已空", Refused(w, 2));
             w.Set("卖出", 0, 11);
@@ -155,7 +153,7 @@ public class WarehouseTests
             w.Set("卖出", 0, 3);
             Assert.Equal("网络忙,请稍后再试", Refused(w, 0));
             Assert.Equal("10", w.Column("数量")[0]);
-        }
+        });
     }
 
     static string Refused(Window w, int row)
@@ -170,13 +168,11 @@ public class WarehouseTests
     [Fact]
     public void SortKeepsTheLinkLabels()
     {
-        using (Farm farm = new Farm(Warehouse))
-        using (Window w = new Window(farm.Port))
+        Loaded((farm, w) =>
         {
-            w.WaitLoaded();
             w.Ui(() => w.Grid.Sort(w.Grid.Columns["价格"], ListSortDirection.Descending));
             Assert.Equal(new[] { "玫瑰", "草莓", "白萝卜" }, w.Column("名称"));
             Assert.Equal(new[] { "卖出", "卖出", "卖出" }, w.Column("but"));
-        }
+        });
     }
 }
