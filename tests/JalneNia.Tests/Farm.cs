@@ -4,8 +4,6 @@
  * loop on a UI thread), with the web proxy pointed at the stand-in and message boxes answered here.
  */
 using System;
-using System.Collections.Generic;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
