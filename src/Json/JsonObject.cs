@@ -448,10 +448,12 @@ namespace Json
             //移除 key
             int lastindex = rawjson.IndexOf("\"" + key.ToString() + "\"");
             string fromlast = rawjson.Substring(0, lastindex);
-            // The cut spans the quoted key, the colon and the value text as GetValue returns it,
-            // with no spaces; for {"a":1,"b":2}, removing a gives 1+1+1+1+2 = 6, so the tail is
-            // ,"b":2}.
-            lastindex = lastindex + key.ToString().Length + valuestr.Length + 1 + 2;
+            // The cut spans the quoted key, the colon, the quotes of a string value and the value
+            // text as GetValue returns it, with no spaces; for {"a":1,"b":2}, removing a gives
+            // 1+1+1+1+2 = 6, so the tail is ,"b":2}.
+            lastindex = lastindex + key.ToString().Length + 1 + 2;
+            if (rawjson.Substring(lastindex).StartsWith("\"")) lastindex += 2;
+            lastindex += valuestr.Length;
             string back = rawjson.Substring(lastindex, rawjson.Length - lastindex);
             // Only one neighbouring comma is removed: the following one if present, otherwise the
             // preceding one. Removing b from {"a":1,"b":2} leaves {"a":1,"} + "}" → {"a":1}.
@@ -556,9 +558,10 @@ namespace Json
                 int index = rawjson.IndexOf("\"" + key.ToString() + "\"");
                 // Skips the quoted key and the colon: for {"a":1}, setting a to 5 gives 1+1+1+2 =
                 // 5, so the head is {"a": and the tail after the 1-character old value is },
-                // giving {"a":5}.
+                // giving {"a":5}; a string value's two quotes are cut with it.
                 index += key.ToString().Length + 1 + 2;
                 string fromlast = rawjson.Substring(0, index);
+                if (rawjson.Substring(index).StartsWith("\"")) index += 2;
                 index += tempvalue.Length;
                 string back = rawjson.Substring(index, rawjson.Length - index);
                 // Text containing a comma is quoted unless it starts with '{' or '[', so
@@ -583,10 +586,12 @@ namespace Json
                 }
                 else //执行添加
                 {
-                    if (!isModel)
+                    // A collection takes the item as it is, a key and value made into an object first.
+                    if (isCollection && key != null) format = "{" + format + "}";
+                    if (!isModel && !isCollection)
                     {
                         // Adding the key a value already holds replaces that value.
-                        if (lastkey.ToString() == this.Key)
+                        if (lastkey != null && lastkey.ToString() == this.Key)
                         {
                             this.Value = value.ToString();
                             return;

@@ -51,6 +51,23 @@ public class JsonTests
         json.Remove("missing");
         json.Remove(new JsonObject(@"""a"":5"));
         Assert.Equal(@"{""c"":""x,y""}", json.ToString());
+
+        JsonObject quoted = new JsonObject(@"{""a"":""x"",""b"":1}");
+        quoted.Remove("a");
+        Assert.Equal(@"{""b"":1}", quoted.ToString());
+        quoted = new JsonObject(@"{""a"":""x"",""b"":1}");
+        quoted["a"] = 5;
+        Assert.Equal(@"{""a"":5,""b"":1}", quoted.ToString());
+        quoted["a"] = "y,z";
+        Assert.Equal(@"{""a"":""y,z"",""b"":1}", quoted.ToString());
+
+        JsonObject value = new JsonObject(@"""a"":1");
+        value.Add(new JsonObject(@"""f"":5"));
+        Assert.Equal(@"{""a"":1,""f"":5}", value.ToString());
+        JsonObject list = new JsonObject("[1,2]");
+        list.Add("q", "1");
+        list.Add(new JsonObject(@"{""x"":1}"));
+        Assert.Equal(@"[1,2,{""q"":1},{""x"":1}]", list.ToString());
     }
 
     [Fact]
