@@ -222,7 +222,8 @@ namespace JalneNia
                 }
                 _gridData.DataSource = null;
                 // Setting null first drops the old binding. ToTable gives the grid its own copy,
-                // so later edits and sales change that copy and reach dt only on the next switch.
+                // so later edits change that copy and reach dt only on the next switch; a sale
+                // lowers the amount in both.
                 _gridData.DataSource = dv.ToTable();
  			    _gridData.Columns["cID"].Visible = false;
                 _gridData.Columns["类型"].Visible = false;
@@ -336,6 +337,9 @@ namespace JalneNia
             }
 
             _butOK.Enabled = false;
+            // The category stays fixed until every row is sold, since Repertory picks the endpoint
+            // from the checked radio button.
+            _radVegetables.Enabled = _radSeeds.Enabled = _radMaterials.Enabled = false;
             int ci = 0;
             DataTable gridData = (DataTable)_gridData.DataSource ?? new DataTable();
             if (gridData.Rows.Count > 0)
@@ -370,6 +374,7 @@ namespace JalneNia
                     }
                 }
             }
+            _radVegetables.Enabled = _radSeeds.Enabled = _radMaterials.Enabled = true;
             _butOK.Enabled = true;
         }
 
@@ -391,12 +396,15 @@ namespace JalneNia
                     string _version = "http://ctc.appimg.qq.com/happyfarm/module/" + Properties.sys.FarmVersion;
                     string postData = "number=" + number + "&cId=" + cId + "&uinY=" + uinY + "&uIdx="
                                         + uIdx + "&farmTime=" + farmTime + "&farmKey=" + farmKey + "&onlineTime=0";
+                    int type = 1;
                     if (_radSeeds.Checked)
                     {
+                        type = 2;
                         url = "http://farm.qzone.qq.com/cgi-bin/cgi_farm_seed_sell";
                     }
                     else if (_radMaterials.Checked)
                     {
+                        type = 3;
                         url = "http://farm.qzone.qq.com/cgi-bin/cgi_farm_sell_crystal";
                         postData = "num=" + number + "&id=" + cId + "&uinY=" + uinY + "&uIdx="
                                         + uIdx + "&farmTime=" + farmTime + "&farmKey=" + farmKey;
@@ -407,7 +415,15 @@ namespace JalneNia
                         if (_back.IndexOf("成功卖出") > -1)
                         {
                             // Every successful sale, whether from the button or a link cell,
-                            // refreshes the totals label.
+                            // lowers the row's amount in dt too, then refreshes the totals label.
+                            foreach (DataRow dr in dt.Rows)
+                            {
+                                if (dr["cID"].ToString() == cId && DalneTo.IntParse(dr["类型"]) == type)
+                                {
+                                    dr["数量"] = DalneTo.IntParse(dr["数量"]) - DalneTo.IntParse(number);
+                                    break;
+                                }
+                            }
                             setALLNum();
                             return true;
                         }

@@ -95,6 +95,7 @@ public class WarehouseTests
             w.Set("选择", 1, true);
             Sell(w);
             Assert.Equal(new[] { "6", "4", "0" }, w.Column("数量"));
+            Assert.Equal("总数量：20 个      总金额：424 金币", w.Label);
             Assert.Contains("{\"amount\":6,\"cId\":1,", farm.Post("cgi_farm_getusercrop", ""));
             Assert.Contains("{\"amount\":4,\"cId\":2,", farm.Post("cgi_farm_getusercrop", ""));
 
@@ -105,6 +106,24 @@ public class WarehouseTests
             Sell(w);
             Assert.Equal(new[] { "0" }, w.Column("数量"));
             Assert.Contains("{\"amount\":0,\"cId\":9001,", farm.Post("cgi_farm_get_usercrystal", "type=9"));
+
+            // A click on another category while the sale runs does not move the sale to it. Mono's
+            // PerformClick skips the CanSelect test that a mouse click passes, so it is made here.
+            w.Check("_radVegetables");
+            w.Set("选择", 0, true);
+            w.Set("卖出", 0, 2);
+            ToolStripStatusLabel status = w.Get<ToolStripStatusLabel>("_tMsg");
+            EventHandler click = null;
+            click = (s, e) =>
+            {
+                status.TextChanged -= click;
+                RadioButton seeds = w.Get<RadioButton>("_radSeeds");
+                w.Form.BeginInvoke(new Action(() => { if (seeds.CanSelect) seeds.PerformClick(); }));
+            };
+            w.Ui(() => status.TextChanged += click);
+            Sell(w);
+            Assert.Contains("{\"amount\":4,\"cId\":1,", farm.Post("cgi_farm_getusercrop", ""));
+            Assert.Contains("{\"amount\":3,\"cId\":1,", farm.Post("cgi_farm_seed_list", ""));
         });
     }
 
@@ -126,6 +145,7 @@ public class WarehouseTests
             Assert.Equal("『草莓』卖出成功", w.Answer(DialogResult.OK));
             w.End(click);
             Assert.Equal(new[] { "7", "7" }, new[] { w.Column("数量")[0], w.Column("卖出")[0] });
+            Assert.Equal("总数量：21 个      总金额：444 金币", w.Label);
             Assert.Contains("{\"amount\":7,\"cId\":1,", farm.Post("cgi_farm_getusercrop", ""));
 
             click = w.Link(0);
