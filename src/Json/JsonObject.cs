@@ -2,9 +2,10 @@
  * Wraps one JSON text and answers every query by re-reading that text through the base helpers; no
  * parsed tree is ever kept. The text counts as a model if it starts with '{' and a collection if
  * it starts with '['; anything else non-empty counts as a value, usually a single "key":value
- * pair. Nested lookups build a fresh JsonObject from a value's text. Add, the indexer setter, the
- * Value setter and both Remove overloads all rebuild the text by cutting around the first IndexOf
- * match of the quoted key. ToString returns the current text.
+ * pair. Nested lookups build a fresh JsonObject from a value's text. Add, the indexer setter and
+ * Remove(string) rebuild the text by cutting around the quoted key of the top-level item that
+ * holds it, the Value setter at the first colon and Remove(JsonObject) around the first IndexOf
+ * match of the other text. ToString returns the current text.
  */
 using System;
 using System.Collections.Generic;
@@ -132,17 +133,18 @@ namespace Json
             get
             {
                 if (rawjson.Trim() == "") return null;
-                // An int key on a model is turned into its text and matched as a key name, so 0
-                // looks up a key named 0.
+                // An int key on a model reads the item at that position, as the setter writes it,
+                // and on a collection gives the item's text.
                 if (key.GetType() == typeof(int))
                 {
                     if ((int)key < 0) return null;
+                    if (isCollection) return GetCollection()[(int)key].ToString();
                     if (!isModel)
                     {
                         if ((int)key == 0) return this.Value;
                         return null;
                     }
-                    return GetValue(key.ToString());
+                    return GetValue((int)key);
                 }
                 if (key.GetType() == typeof(string))
                 {
@@ -446,25 +448,27 @@ namespace Json
             string valuestr = GetValue(key.ToString());
             if (valuestr == null) valuestr = "";
             //移除 key
-            int lastindex = rawjson.IndexOf("\"" + key.ToString() + "\"");
+            int lastindex = IndexOfKey(key.ToString());
             string fromlast = rawjson.Substring(0, lastindex);
-            // The cut spans the quoted key, the colon, the quotes of a string value and the value
-            // text as GetValue returns it, with no spaces; for {"a":1,"b":2}, removing a gives
+            // The cut spans the quoted key, the colon, any spaces after it, the quotes of a string
+            // value and the value text as GetValue returns it; for {"a":1,"b":2}, removing a gives
             // 1+1+1+1+2 = 6, so the tail is ,"b":2}.
             lastindex = lastindex + key.ToString().Length + 1 + 2;
+            while (char.IsWhiteSpace(rawjson[lastindex])) lastindex++;
             if (rawjson.Substring(lastindex).StartsWith("\"")) lastindex += 2;
             lastindex += valuestr.Length;
             string back = rawjson.Substring(lastindex, rawjson.Length - lastindex);
             // Only one neighbouring comma is removed: the following one if present, otherwise the
-            // preceding one. Removing b from {"a":1,"b":2} leaves {"a":1,"} + "}" → {"a":1}.
+            // preceding one with the spaces after it. Removing b from {"a":1,"b":2} leaves
+            // {"a":1,"} + "}" → {"a":1}.
             bool flag = true;
             if (back.StartsWith(",") && flag)
             {
                 back = back.Substring(1);
                 flag = false;
             }
-            if (fromlast.EndsWith(",") && flag)
-                fromlast = fromlast.Substring(0, fromlast.Length - 1);
+            if (fromlast.TrimEnd().EndsWith(",") && flag)
+                fromlast = fromlast.TrimEnd().Substring(0, fromlast.TrimEnd().Length - 1);
             rawjson = fromlast + back;
         }
         /// <summary>
@@ -513,6 +517,22 @@ namespace Json
         }
 
         /// <summary>
+        /// 获取顶层 key 在原始字符串中的位置: the offset of the quoted key of the first top-level
+        /// item that holds it, counting the outer brace and the commas that _GetCollection drops;
+        /// -1 when no item holds it.
+        /// </summary>
+        private int IndexOfKey(string key)
+        {
+            int index = rawjson.Length - rawjson.TrimStart().Length + 1;
+            foreach (string tempjson in _GetCollection(rawjson))
+            {
+                if (new JsonObject(tempjson).Key == key) return index + tempjson.IndexOf("\"" + key + "\"");
+                index += tempjson.Length + 1;
+            }
+            return -1;
+        }
+
+        /// <summary>
         /// 插入或修改
         /// </summary>
         /// <param name="key">如果 add 为 true , 则该项必须存在， 否则正确运行</param>
@@ -520,8 +540,10 @@ namespace Json
         /// <param name="add">指定执行添加还是修改， 值为 true 并且当 key 存在时， 则该项 value 会被追加存在的 key 写入</param>
         private void Insert(object key, object value, bool add)
         {
-            // Keeps the caller's key before any index-to-name conversion.
+            // Keeps the caller's key before any index-to-name conversion, and the value before
+            // the add path quotes it.
             object lastkey = key;
+            object lastvalue = value;
             if (!add) //如果没有指定为添加
             {
                 // Replacing on empty text always turns into adding.
@@ -555,11 +577,12 @@ namespace Json
                 }
                 string tempvalue = GetValue(key.ToString());
                 //获取 被修改 key 位置
-                int index = rawjson.IndexOf("\"" + key.ToString() + "\"");
-                // Skips the quoted key and the colon: for {"a":1}, setting a to 5 gives 1+1+1+2 =
-                // 5, so the head is {"a": and the tail after the 1-character old value is },
-                // giving {"a":5}; a string value's two quotes are cut with it.
+                int index = IndexOfKey(key.ToString());
+                // Skips the quoted key, the colon and any spaces after it: for {"a":1}, setting a
+                // to 5 gives 1+1+1+2 = 5, so the head is {"a": and the tail after the 1-character
+                // old value is }, giving {"a":5}; a string value's two quotes are cut with it.
                 index += key.ToString().Length + 1 + 2;
+                while (char.IsWhiteSpace(rawjson[index])) index++;
                 string fromlast = rawjson.Substring(0, index);
                 if (rawjson.Substring(index).StartsWith("\"")) index += 2;
                 index += tempvalue.Length;
@@ -604,7 +627,7 @@ namespace Json
                     // being duplicated.
                     if (isModel && lastkey != null && GetValue(lastkey.ToString()) != null)
                     {
-                        Insert(lastkey, value, false);
+                        Insert(lastkey, lastvalue, false);
                     }
                     else
                         rawjson = rawjson.Insert(rawjson.Length - 1, (rawjson.Length > 2 ? "," : "") + format);

@@ -43,8 +43,8 @@ namespace Json
         {
             if (string.IsNullOrEmpty(rawjson)) return rawjson;
             rawjson = rawjson.Trim();
-            // Empty pieces are dropped, so consecutive colons collapse in the rejoined value.
-            string[] array = rawjson.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+            // Empty pieces are kept, so consecutive colons survive in the rejoined value.
+            string[] array = rawjson.Split(new char[] { ':' });
             if (array.Length < 2) return rawjson;
             StringBuilder builder = new StringBuilder();
             // Rejoins every piece after the key with colons so values that contain colons survive:
@@ -55,9 +55,9 @@ namespace Json
                 builder.Append(":");
             }
             if (builder.Length > 0) builder.Remove(builder.Length - 1, 1);
-            string text = builder.ToString();
-            // Removes at most one quote from each end, so "corn" gives corn, while {"a":1} keeps
-            // its braces.
+            string text = builder.ToString().Trim();
+            // Spaces after the colon are dropped, then at most one quote from each end, so "corn"
+            // gives corn, while {"a":1} keeps its braces.
             if (text.StartsWith("\"")) text = text.Substring(1);
             if (text.EndsWith("\"")) text = text.Substring(0, text.Length - 1);
             return text;
@@ -78,7 +78,8 @@ namespace Json
             bool flag = false;
             // Depth counters start at -1 and the first character is skipped as the outer brace or
             // bracket, so -1 means top level; for {"a":1,"b":[1,2]} this yields "a":1 and
-            // "b":[1,2], because the inner comma sits at bracket depth 0.
+            // "b":[1,2], because the inner comma sits at bracket depth 0. Braces and brackets
+            // inside a string are not counted.
             for (int i = 0; i < rawjson.Length; i++)
             {
                 char ch = rawjson[i];
@@ -86,19 +87,19 @@ namespace Json
                 // A closing brace or bracket in the last position is the outer one and is not
                 // kept.
                 if (i == rawjson.Length - 1 && (ch == '}' || ch == ']')) break;
-                if (ch == '{')
+                if (ch == '{' && !flag)
                 {
                     path1++;
                 }
-                if (ch == '}')
+                if (ch == '}' && !flag)
                 {
                     path1--;
                 }
-                if (ch == '[')
+                if (ch == '[' && !flag)
                 {
                     path2++;
                 }
-                if (ch == ']')
+                if (ch == ']' && !flag)
                 {
                     path2--;
                 }

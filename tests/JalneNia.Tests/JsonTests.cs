@@ -27,6 +27,12 @@ public class JsonTests
         Assert.Equal("1", value.Value);
         Assert.Empty(value.GetCollection());
         Assert.True(new JsonObject(" \n {\"a\":1}").isModel);
+
+        Assert.Equal("12:30", model[1]);
+        Assert.Equal("2", new JsonObject("[1,2]")[1]);
+        JsonObject spaced = new JsonObject(@"{""a"": ""x{"", ""b"": 1}");
+        Assert.Equal(new List<string> { "a", "b" }, spaced.GetKeys());
+        Assert.Equal("x{", spaced.GetValue("a"));
     }
 
     [Fact]
@@ -51,6 +57,8 @@ public class JsonTests
         json.Remove("missing");
         json.Remove(new JsonObject(@"""a"":5"));
         Assert.Equal(@"{""c"":""x,y""}", json.ToString());
+        json.Add("c", "p,q");
+        Assert.Equal(@"{""c"":""p,q""}", json.ToString());
 
         JsonObject quoted = new JsonObject(@"{""a"":""x"",""b"":1}");
         quoted.Remove("a");
@@ -60,6 +68,16 @@ public class JsonTests
         Assert.Equal(@"{""a"":5,""b"":1}", quoted.ToString());
         quoted["a"] = "y,z";
         Assert.Equal(@"{""a"":""y,z"",""b"":1}", quoted.ToString());
+
+        JsonObject named = new JsonObject(@"{""a"":""b"",""x"":{""b"":2},""b"":1}");
+        named["b"] = 3;
+        Assert.Equal(@"{""a"":""b"",""x"":{""b"":2},""b"":3}", named.ToString());
+        named.Remove("b");
+        Assert.Equal(@"{""a"":""b"",""x"":{""b"":2}}", named.ToString());
+        JsonObject pretty = new JsonObject(@"{""a"": ""x"", ""b"": 2}");
+        pretty["a"] = 5;
+        pretty.Remove("b");
+        Assert.Equal(@"{""a"": 5}", pretty.ToString());
 
         JsonObject value = new JsonObject(@"""a"":1");
         value.Add(new JsonObject(@"""f"":5"));
