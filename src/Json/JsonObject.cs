@@ -138,7 +138,7 @@ namespace Json
                 if (key.GetType() == typeof(int))
                 {
                     if ((int)key < 0) return null;
-                    if (isCollection) return GetCollection()[(int)key].ToString();
+                    if (isCollection) return _GetCollection(rawjson)[(int)key];
                     if (!isModel)
                     {
                         if ((int)key == 0) return this.Value;
