@@ -15,7 +15,7 @@ namespace JalneNia
         private System.Windows.Forms.Button _butOK;
         private System.Windows.Forms.ToolStripStatusLabel _tMsg;
         private System.Windows.Forms.Label _lblAllNum;
-        private System.Threading.Thread thBeginniqg;
+        private System.Threading.Thread thBeginning;
 
         private System.ComponentModel.IContainer components = null;
 

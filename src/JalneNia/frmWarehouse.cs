@@ -37,31 +37,31 @@ namespace JalneNia
         /// them. Only after all three have finished does it show the produce view and compute the
         /// totals.
         /// </summary>
-        private void Beginniqg()
+        private void Beginning()
         {
             this.Invoke(new MethodInvoker(() => 
             {
                 this.Cursor = Cursors.AppStarting;
             }));
 
-            getMessag("正在加载『果实』列表.....");
-            getuSercrop();
+            setMessage("正在加载『果实』列表.....");
+            getUserCrop();
 
             System.Random rSleep = new System.Random();
             int t = rSleep.Next(1000, 1500);
             System.Threading.Thread.Sleep(t);
 
-            getMessag("正在加载『种子』列表.....");
-            getuSercrop(2);
+            setMessage("正在加载『种子』列表.....");
+            getUserCrop(2);
 
             rSleep = new System.Random();
             t = rSleep.Next(1000, 1500);
             System.Threading.Thread.Sleep(t);
 
-            getMessag("正在加载『材料』列表.....");
-            getuSercrop(3);
+            setMessage("正在加载『材料』列表.....");
+            getUserCrop(3);
 
-            getMessag("");
+            setMessage("");
             this.Invoke(new MethodInvoker(() => 
             {
                 // The produce button is already checked at design time, so no CheckedChanged fires
@@ -78,7 +78,7 @@ namespace JalneNia
         /// 仓库组件
         /// </summary>
         /// <param name="type">1、果实|2、种子|3、材料</param>
-        private void getuSercrop(int type = 1)
+        private void getUserCrop(int type = 1)
         {
             try
             {
@@ -151,14 +151,14 @@ namespace JalneNia
             {
                 // A failure midway leaves the rows added so far in dt and only shows a status
                 // message, so a category can be partly loaded.
-                getMessag("加载数据不完整,可能网络忙!请稍后再试.");
+                setMessage("加载数据不完整,可能网络忙!请稍后再试.");
             }
            
         }
 
         private void frmWarehouse_Shown(object sender, EventArgs e)
         {
-            // The columns must exist before the worker thread starts, since getuSercrop fills rows
+            // The columns must exist before the worker thread starts, since getUserCrop fills rows
             // by these names. Fetched rows leave 选择 unset, and BoolParse reads that as false.
             dt.Columns.Add("cID");
             dt.Columns.Add("选择", typeof(bool));
@@ -169,11 +169,11 @@ namespace JalneNia
             dt.Columns.Add("等级", typeof(int));
             dt.Columns.Add("锁定", typeof(bool));
             dt.Columns.Add("类型", typeof(int));
-            thBeginniqg = new Thread(new ThreadStart(Beginniqg));
+            thBeginning = new Thread(new ThreadStart(Beginning));
             // As a background thread it does not keep the process alive once the window and
             // application close.
-            thBeginniqg.IsBackground = true;
-            thBeginniqg.Start(); 
+            thBeginning.IsBackground = true;
+            thBeginning.Start(); 
         }
 
         /// <summary>
@@ -289,11 +289,11 @@ namespace JalneNia
         /// Invoke blocks until the UI thread has set the text, so the loader thread moves on only
         /// after the message is shown.
         /// </summary>
-        private void getMessag(string msb)
+        private void setMessage(string message)
         {
             this.Invoke(new MethodInvoker(() => 
             {
-                _tMsg.Text = msb;
+                _tMsg.Text = message;
             }));
         }
 
@@ -301,9 +301,9 @@ namespace JalneNia
         {
             // The field is null until the form has been shown, so closing before that skips the
             // abort.
-            if (thBeginniqg != null)
+            if (thBeginning != null)
             {
-                thBeginniqg.Abort();
+                thBeginning.Abort();
             }
         }
 
