@@ -255,26 +255,26 @@ namespace JalneNia
                 }
                 // Rows are recreated on rebind, so every link cell is given its label again;
                 // _gridData_Sorted repeats this after sorting.
-                foreach (DataGridViewRow info in _gridData.Rows)
+                foreach (DataGridViewRow row in _gridData.Rows)
                 {
-                    info.Cells["but"].Value = "卖出";
+                    row.Cells["but"].Value = "卖出";
                 }
                 // Only the sell quantity and the tick box stay editable, and int columns are
                 // right-aligned.
-                foreach (DataGridViewColumn info in _gridData.Columns)
+                foreach (DataGridViewColumn column in _gridData.Columns)
                 {
-                    if (info.ValueType == typeof(int))
+                    if (column.ValueType == typeof(int))
                     {
-                        info.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                        column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                     }
-                    switch (info.Name)
+                    switch (column.Name)
                     {
                         case "卖出":
                         case "选择":
-                            info.ReadOnly = false;
+                            column.ReadOnly = false;
                             break;
                         default:
-                            info.ReadOnly = true;
+                            column.ReadOnly = true;
                             break;
                     }
                 }
@@ -340,7 +340,6 @@ namespace JalneNia
             // The category stays fixed until every row is sold, since Repertory picks the endpoint
             // from the checked radio button.
             _radVegetables.Enabled = _radSeeds.Enabled = _radMaterials.Enabled = false;
-            int ci = 0;
             DataTable gridData = (DataTable)_gridData.DataSource ?? new DataTable();
             if (gridData.Rows.Count > 0)
             {
@@ -393,7 +392,7 @@ namespace JalneNia
                     int farmTime = int.Parse(FarmKey.GetFarmTime());
                     string farmKey = FarmKey.GetFarmKey(farmTime.ToString());
                     string url = "http://nc.qzone.qq.com/cgi-bin/cgi_farm_sale?mod=repertory&act=sale";
-                    string _version = "http://ctc.appimg.qq.com/happyfarm/module/" + Properties.sys.FarmVersion;
+                    string referer = "http://ctc.appimg.qq.com/happyfarm/module/" + Properties.sys.FarmVersion;
                     string postData = "number=" + number + "&cId=" + cId + "&uinY=" + uinY + "&uIdx="
                                         + uIdx + "&farmTime=" + farmTime + "&farmKey=" + farmKey + "&onlineTime=0";
                     int type = 1;
@@ -409,7 +408,7 @@ namespace JalneNia
                         postData = "num=" + number + "&id=" + cId + "&uinY=" + uinY + "&uIdx="
                                         + uIdx + "&farmTime=" + farmTime + "&farmKey=" + farmKey;
                     }
-                    string _back = PrivoTor.PostRequest(url, _version, postData);
+                    string _back = PrivoTor.PostRequest(url, referer, postData);
                     if (_back.Length > 0)
                     {
                         if (_back.IndexOf("成功卖出") > -1)
@@ -540,13 +539,13 @@ namespace JalneNia
         {
             this.Invoke(new MethodInvoker(() =>
             {
-                int i = 0, sum = 0;
+                int money = 0, count = 0;
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
-                    i += DalneTo.IntParse(dr["价格"]) * DalneTo.IntParse(dr["数量"]);
-                    sum += DalneTo.IntParse(dr["数量"]);
+                    money += DalneTo.IntParse(dr["价格"]) * DalneTo.IntParse(dr["数量"]);
+                    count += DalneTo.IntParse(dr["数量"]);
                 }
-                _lblAllNum.Text = string.Format("总数量：{0} 个      总金额：{1} 金币", sum, i.ToString("n0"));
+                _lblAllNum.Text = string.Format("总数量：{0} 个      总金额：{1} 金币", count, money.ToString("n0"));
             }));
         }
 
@@ -554,9 +553,9 @@ namespace JalneNia
         {
             // Sorting recreates the display order of the unbound link cells, so each one gets its
             // label again.
-            foreach (DataGridViewRow info in _gridData.Rows)
+            foreach (DataGridViewRow row in _gridData.Rows)
             {
-                info.Cells["but"].Value = "卖出";
+                row.Cells["but"].Value = "卖出";
             }
         }
     }
