@@ -139,7 +139,7 @@ namespace JalneNia
                         dr["等级"] = DalneTo.IntParse( crop.GetValue("level"));
                         // Any nonzero isLock, for example 1, marks the row locked, while a
                         // non-numeric value parses to 0 and reads as unlocked.
-                        dr["锁定"] =( DalneTo.IntParse(crop.GetValue("isLock"))==0?false:true);
+                        dr["锁定"] = DalneTo.IntParse(crop.GetValue("isLock")) != 0;
                         // The category tag is what the radio filters and the write-back loop in
                         // _radVegetables_CheckedChanged match on.
                         dr["类型"] = type;
@@ -507,7 +507,6 @@ namespace JalneNia
                                 MessageBox.Show("『" + _gridData["名称", e.RowIndex].Value.ToString() + "』卖出成功", "提示",
                                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 // The row keeps its remaining stock; for example, 10 in stock and
-                                // 3 sold leaves 6 to sell next time... corrected: 10 in stock and
                                 // 3 sold leaves 7, and the sell quantity is reset to 7.
                                 _gridData["数量", e.RowIndex].Value = number - DalneTo.IntParse(_gridData["卖出", e.RowIndex].Value);
                                 _gridData["卖出", e.RowIndex].Value = _gridData["数量", e.RowIndex].Value;
