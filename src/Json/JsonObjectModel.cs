@@ -74,8 +74,8 @@ namespace Json
             if (string.IsNullOrEmpty(rawjson)) return list;
             rawjson = rawjson.Trim();
             StringBuilder builder = new StringBuilder();
-            int path1 = -1, path2 = -1;
-            bool flag = false;
+            int braceDepth = -1, bracketDepth = -1;
+            bool inString = false;
             // Depth counters start at -1 and the first character is skipped as the outer brace or
             // bracket, so -1 means top level; for {"a":1,"b":[1,2]} this yields "a":1 and
             // "b":[1,2], because the inner comma sits at bracket depth 0. Braces and brackets
@@ -87,28 +87,28 @@ namespace Json
                 // A closing brace or bracket in the last position is the outer one and is not
                 // kept.
                 if (i == rawjson.Length - 1 && (ch == '}' || ch == ']')) break;
-                if (ch == '{' && !flag)
+                if (ch == '{' && !inString)
                 {
-                    path1++;
+                    braceDepth++;
                 }
-                if (ch == '}' && !flag)
+                if (ch == '}' && !inString)
                 {
-                    path1--;
+                    braceDepth--;
                 }
-                if (ch == '[' && !flag)
+                if (ch == '[' && !inString)
                 {
-                    path2++;
+                    bracketDepth++;
                 }
-                if (ch == ']' && !flag)
+                if (ch == ']' && !inString)
                 {
-                    path2--;
+                    bracketDepth--;
                 }
                 // Every double quote toggles the in-string flag, so commas between quotes do not
                 // split.
-                if (ch == '\"') flag = !flag;
+                if (ch == '\"') inString = !inString;
                 // The separating comma itself is dropped; spaces after it stay at the front of the
                 // next item.
-                if (ch == ',' && path1 == -1 && path2 == -1 && !flag)
+                if (ch == ',' && braceDepth == -1 && bracketDepth == -1 && !inString)
                 {
                     list.Add(builder.ToString());
                     builder = new StringBuilder();
