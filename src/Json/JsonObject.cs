@@ -321,13 +321,12 @@ namespace Json
         /// <returns></returns>
 		public JsonObject GetJson(int index)
         {
-            if (!isModel) return null; ;
+            if (!isModel) return null;
             // Returns the whole item at that position, pair text included, not just its value;
             // items shorter than two characters give null.
             string tempjson = _GetCollection(rawjson)[index];
             if (tempjson.Length < 2) return null;
-            JsonObject json = new JsonObject(tempjson);
-            return json;
+            return new JsonObject(tempjson);
         }
 
         /// <summary>
@@ -445,15 +444,15 @@ namespace Json
         {
             // Does nothing when the key is missing.
             if (!this.ContainsKey(key)) return;
-            string valuestr = GetValue(key.ToString());
+            string valuestr = GetValue(key);
             if (valuestr == null) valuestr = "";
             //移除 key
-            int lastindex = IndexOfKey(key.ToString());
+            int lastindex = IndexOfKey(key);
             string fromlast = rawjson.Substring(0, lastindex);
             // The cut spans the quoted key, the colon, any spaces after it, the quotes of a string
             // value and the value text as GetValue returns it; for {"a":1,"b":2}, removing a gives
             // 1+1+1+1+2 = 6, so the tail is ,"b":2}.
-            lastindex = lastindex + key.ToString().Length + 1 + 2;
+            lastindex = lastindex + key.Length + 1 + 2;
             while (char.IsWhiteSpace(rawjson[lastindex])) lastindex++;
             if (rawjson.Substring(lastindex).StartsWith("\"")) lastindex += 2;
             lastindex += valuestr.Length;
